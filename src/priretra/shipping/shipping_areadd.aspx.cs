@@ -149,6 +149,7 @@ public partial class priretra_shipping_shipping_areadd : System.Web.UI.Page
                 }
             }
         }
+        strTemp = strTemp.TrimEnd(',');
         if (Request.QueryString["shipareaid"] != null)
         {
             strSql = "select top 1 * from DB_Shippingarea where areaid=" + SqlNumber(Request.QueryString["shipareaid"]) + "";
