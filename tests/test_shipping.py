@@ -14,7 +14,7 @@ def test_add_methods_are_listed(admin, site):
     add_method(admin, site, "顺丰'快递", "次日达\r\n全国", "5")
     add_method(admin, site, "邮政", "平邮")
     page = admin.get(LIST).text
-    assert "顺丰&#39;快递" in page or "顺丰'快递" in page
+    assert "顺丰'快递" in page
     assert "次日达<br/>全国" in page
     assert "邮政" in page
     assert query(site, "select shippingname, shippingpay from DB_Shipping where shippingname like '顺丰%'") == [("顺丰'快递", 5)]
