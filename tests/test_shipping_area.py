@@ -1,3 +1,5 @@
+import re
+
 from conftest import BASE, add_method, query, submit
 
 SAVE = {"ImageButton1.x": "1", "ImageButton1.y": "1"}
@@ -5,6 +7,10 @@ SAVE = {"ImageButton1.x": "1", "ImageButton1.y": "1"}
 
 def areas(session, sid):
     return session.get(BASE + "shipping/shipping_area.aspx?shippingid=%d" % sid)
+
+
+def options(page, name):
+    return re.findall(r'value="(\d+)">([^<]+)<', re.search(r'name="%s".*?</select>' % name, page.text, re.S).group(0))
 
 
 def add_area(session, sid, name):
@@ -27,12 +33,14 @@ def test_add_area_through_the_region_lists(admin, site):
     sid = add_method(admin, site, "德邦")
     form = admin.get(BASE + "shipping/shipping_areadd.aspx?shippingid=%d" % sid)
     assert "subcat1[0] = new Array('3','南京','6');" in form.text
+    assert options(form, "Ddl_AreaOne")[0] == ("0", "请选择")
     # down to the third level: 华东 / 江苏 / 南京
     form = submit(admin, form, {"areaname": "南京", "Ddl_AreaOne": "1", "Ddl_AreaTwo": "3", "Ddl_AreaThree": "6", "Ddl_AreaFour": "0", "Button1": "添加"})
     assert 'name="area$0" value="南京"' in form.text
     # nothing below the first level chosen: 华北 itself
     form = submit(admin, form, {"areaname": "南京", "Ddl_AreaOne": "2", "Ddl_AreaTwo": "0", "Ddl_AreaThree": "0", "Ddl_AreaFour": "0", "Button1": "添加"})
     assert 'name="area$1" value="华北"' in form.text
+    assert options(form, "Ddl_AreaTwo") == [("0", "请选择"), ("5", "河北")]
     done = submit(admin, form, dict(SAVE, areaname="南京", price1="10", price2="abc", price3="2.5", price4="", price5="1", **{"area$0": "南京"}))
     assert "shipping_area.aspx?shippingid=%d" % sid in done.text
     assert "<td>南京</td><td>南京</td>" in areas(admin, sid).text

@@ -40,8 +40,8 @@
            价格5：<input id="price5" type="text" runat="server" /></p>
         <p>所辖地区：<asp:CheckBoxList ID="area" runat="server" RepeatDirection="Horizontal" RepeatLayout="Flow"></asp:CheckBoxList></p>
         <p>
-            <asp:ListBox ID="Ddl_AreaOne" runat="server" Rows="1"></asp:ListBox>
-            <asp:ListBox ID="Ddl_AreaTwo" runat="server" Rows="1"><asp:ListItem Value="0">请选择</asp:ListItem></asp:ListBox>
+            <asp:ListBox ID="Ddl_AreaOne" runat="server" Rows="1" AppendDataBoundItems="true"><asp:ListItem Value="0">请选择</asp:ListItem></asp:ListBox>
+            <asp:ListBox ID="Ddl_AreaTwo" runat="server" Rows="1" AppendDataBoundItems="true" EnableViewState="false"><asp:ListItem Value="0">请选择</asp:ListItem></asp:ListBox>
             <asp:ListBox ID="Ddl_AreaThree" runat="server" Rows="1"><asp:ListItem Value="0">请选择</asp:ListItem></asp:ListBox>
             <asp:ListBox ID="Ddl_AreaFour" runat="server" Rows="1"><asp:ListItem Value="0">请选择</asp:ListItem></asp:ListBox>
             <asp:Button ID="Button1" runat="server" Text="添加" OnClick="Button1_Click" />
