@@ -20,8 +20,9 @@ public class access
         }
         DataSet ds = new DataSet();
         using (SqliteConnection conn = new SqliteConnection(connstr))
+        using (SqliteCommand cmd = new SqliteCommand(sql, conn))
         {
-            SqliteDataAdapter da = new SqliteDataAdapter(sql, conn);
+            SqliteDataAdapter da = new SqliteDataAdapter(cmd);
             // integer 列按 Access 的自动编号交给调用者 Int32
             da.FillSchema(ds, SchemaType.Source);
             foreach (DataColumn col in ds.Tables[0].Columns)
@@ -41,7 +42,10 @@ public class access
         using (SqliteConnection conn = new SqliteConnection(connstr))
         {
             conn.Open();
-            new SqliteCommand(sql, conn).ExecuteNonQuery();
+            using (SqliteCommand cmd = new SqliteCommand(sql, conn))
+            {
+                cmd.ExecuteNonQuery();
+            }
         }
     }
 }

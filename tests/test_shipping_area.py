@@ -1,6 +1,6 @@
 import re
 
-from conftest import BASE, add_method, query, submit
+from conftest import BASE, add_method, query, signed_out, submit
 
 SAVE = {"ImageButton1.x": "1", "ImageButton1.y": "1"}
 
@@ -31,8 +31,11 @@ def test_list_shows_only_the_methods_areas(admin, site):
 
 def test_add_area_through_the_region_lists(admin, site):
     sid = add_method(admin, site, "德邦")
+    assert "window.top.location.href='../login.aspx'" in signed_out().get(BASE + "shipping/shipping_areadd.aspx?shippingid=%d" % sid).text
+    query(site, "insert into DB_Area (area, parentid, typeid) values ('Tai''an', 5, 3)")
     form = admin.get(BASE + "shipping/shipping_areadd.aspx?shippingid=%d" % sid)
     assert "subcat1[0] = new Array('3','南京','6');" in form.text
+    assert "new Array('5','Tai\\u0027an'," in form.text
     assert options(form, "Ddl_AreaOne")[0] == ("0", "请选择")
     # down to the third level: 华东 / 江苏 / 南京
     form = submit(admin, form, {"areaname": "南京", "Ddl_AreaOne": "1", "Ddl_AreaTwo": "3", "Ddl_AreaThree": "6", "Ddl_AreaFour": "0", "Button1": "添加"})
@@ -41,6 +44,9 @@ def test_add_area_through_the_region_lists(admin, site):
     form = submit(admin, form, {"areaname": "南京", "Ddl_AreaOne": "2", "Ddl_AreaTwo": "0", "Ddl_AreaThree": "0", "Ddl_AreaFour": "0", "Button1": "添加"})
     assert 'name="area$1" value="华北"' in form.text
     assert options(form, "Ddl_AreaTwo") == [("0", "请选择"), ("5", "河北")]
+    # lower lists that post nothing count as 请选择: 华东 itself
+    form = submit(admin, form, {"Ddl_AreaOne": "1", "Button1": "添加"})
+    assert 'name="area$2" value="华东"' in form.text
     done = submit(admin, form, dict(SAVE, areaname="南京", price1="10", price2="abc", price3="2.5", price4="", price5="1", **{"area$0": "南京"}))
     assert "shipping_area.aspx?shippingid=%d" % sid in done.text
     assert "<td>南京</td><td>南京</td>" in areas(admin, sid).text

@@ -13,6 +13,11 @@ public partial class priretra_shipping_shipping_areadd3 : System.Web.UI.Page
     protected string strAreaData="";
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (Session["Adminlogin"] == null)
+        {
+            Response.Write("<script language=javascript>window.top.location.href='../login.aspx';</script>");
+            Response.End();
+        }
         ImageButton1.Attributes["onclick"]="return CheckFrm();";
 
         Ddl_AreaOne.Attributes.Add("onchange", "changearea1()");
@@ -43,7 +48,7 @@ public partial class priretra_shipping_shipping_areadd3 : System.Web.UI.Page
         int intone = 0;
         for (int i = 0; i < dtone.Rows.Count; i++)
         {
-            strAreaData = strAreaData + "subcat[" + i + "] = new Array('" + dtone.Rows[i][2].ToString().Trim() + "','" + dtone.Rows[i][1].ToString().Trim() + "','" + dtone.Rows[i][0].ToString().Trim() + "'); ";
+            strAreaData = strAreaData + "subcat[" + i + "] = new Array('" + dtone.Rows[i][2].ToString().Trim() + "','" + HttpUtility.JavaScriptStringEncode(dtone.Rows[i][1].ToString().Trim()) + "','" + dtone.Rows[i][0].ToString().Trim() + "'); ";
             intone = intone + 1;
         }
 
@@ -58,7 +63,7 @@ public partial class priretra_shipping_shipping_areadd3 : System.Web.UI.Page
         for (int i = 0; i < dttwo.Rows.Count; i++)
         {
 
-            strAreaData = strAreaData + "subcat1[" + i + "] = new Array('" + dttwo.Rows[i][2].ToString().Trim() + "','" + dttwo.Rows[i][1].ToString().Trim() + "','" + dttwo.Rows[i][0].ToString().Trim() + "'); ";
+            strAreaData = strAreaData + "subcat1[" + i + "] = new Array('" + dttwo.Rows[i][2].ToString().Trim() + "','" + HttpUtility.JavaScriptStringEncode(dttwo.Rows[i][1].ToString().Trim()) + "','" + dttwo.Rows[i][0].ToString().Trim() + "'); ";
             inttwo = inttwo + 1;
         }
 
@@ -72,7 +77,7 @@ public partial class priretra_shipping_shipping_areadd3 : System.Web.UI.Page
         int intthree = 0;
         for (int i = 0; i < dtthree.Rows.Count; i++)
         {
-            strAreaData = strAreaData + "subcat2[" + i + "] = new Array('" + dtthree.Rows[i][2].ToString().Trim() + "','" + dtthree.Rows[i][1].ToString().Trim() + "','" + dtthree.Rows[i][0].ToString().Trim() + "'); ";
+            strAreaData = strAreaData + "subcat2[" + i + "] = new Array('" + dtthree.Rows[i][2].ToString().Trim() + "','" + HttpUtility.JavaScriptStringEncode(dtthree.Rows[i][1].ToString().Trim()) + "','" + dtthree.Rows[i][0].ToString().Trim() + "'); ";
             intthree = intthree + 1;
         }
 
@@ -110,18 +115,18 @@ public partial class priretra_shipping_shipping_areadd3 : System.Web.UI.Page
     }
     protected void Button1_Click(object sender, EventArgs e)
     {
-        if (Request.Form["Ddl_AreaFour"] != null && Request.Form["Ddl_AreaOne"] != null && Request.Form["Ddl_AreaThree"] != null && Request.Form["Ddl_AreaTwo"] != null)
+        if (Request.Form["Ddl_AreaOne"] != null)
         {
             string madd;
-            if (Request.Form["Ddl_AreaFour"].ToString() != "0" && Request.Form["Ddl_AreaFour"].ToString() != "")
+            if (Request.Form["Ddl_AreaFour"] != null && Request.Form["Ddl_AreaFour"].ToString() != "0" && Request.Form["Ddl_AreaFour"].ToString() != "")
             {
                 madd = "select * from DB_Area where areaid=" + SqlId(Request.Form["Ddl_AreaFour"].ToString()) + "";
             }
-            else if (Request.Form["Ddl_AreaThree"].ToString() != "0" && Request.Form["Ddl_AreaThree"].ToString() != "")
+            else if (Request.Form["Ddl_AreaThree"] != null && Request.Form["Ddl_AreaThree"].ToString() != "0" && Request.Form["Ddl_AreaThree"].ToString() != "")
             {
                 madd = "select * from DB_Area where areaid=" + SqlId(Request.Form["Ddl_AreaThree"].ToString()) + "";
             }
-            else if (Request.Form["Ddl_AreaTwo"].ToString() != "0" && Request.Form["Ddl_AreaTwo"].ToString() != "")
+            else if (Request.Form["Ddl_AreaTwo"] != null && Request.Form["Ddl_AreaTwo"].ToString() != "0" && Request.Form["Ddl_AreaTwo"].ToString() != "")
             {
                 madd = "select * from DB_Area where areaid=" + SqlId(Request.Form["Ddl_AreaTwo"].ToString()) + "";
             }
@@ -183,7 +188,7 @@ public partial class priretra_shipping_shipping_areadd3 : System.Web.UI.Page
         {
             string sql = "Insert into DB_Shippingarea (areaname,price1,price2,price3,area,shippingid) values ('" + re.replace(areaname.Value) + "'," + SqlNumber(price1.Value) + "," + SqlNumber(price2.Value) + "," + SqlNumber(price3.Value) + ",'" + re.replace(areap.ToString()) + "'," + SqlId(Request.QueryString["shippingid"]) + ")";
             access.DoSql(sql);
-            Response.Write("<script language='javascript'>window.location.href='shipping_area.aspx?shippingid=" + Request.QueryString["shippingid"] + "';</script>");
+            Response.Write("<script language='javascript'>window.location.href='shipping_area.aspx?shippingid=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(Request.QueryString["shippingid"])) + "';</script>");
             Response.End();
         }
     }

@@ -10,6 +10,11 @@ public partial class priretra_shipping_shipping_areadd10 : System.Web.UI.Page
     protected string strAreaData;
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (Session["Adminlogin"] == null)
+        {
+            Response.Write("<script language=javascript>window.top.location.href='../login.aspx';</script>");
+            Response.End();
+        }
         ImageButton1.Attributes["onclick"] = "return CheckFrm();";
         Ddl_AreaOne.Attributes.Add("onchange", "changearea1()");
         Ddl_AreaTwo.Attributes.Add("onchange", "changearea2()");
@@ -37,7 +42,7 @@ public partial class priretra_shipping_shipping_areadd10 : System.Web.UI.Page
         int j = 0;
         for (int i = 0; i < data.Rows.Count; i++)
         {
-            strAreaData = strAreaData + "subcat[" + i.ToString() + "] = new Array('" + data.Rows[i][2].ToString().Trim() + "','" + data.Rows[i][1].ToString().Trim() + "','" + data.Rows[i][0].ToString().Trim() + "'); ";
+            strAreaData = strAreaData + "subcat[" + i.ToString() + "] = new Array('" + data.Rows[i][2].ToString().Trim() + "','" + HttpUtility.JavaScriptStringEncode(data.Rows[i][1].ToString().Trim()) + "','" + data.Rows[i][0].ToString().Trim() + "'); ";
             j++;
         }
         strAreaData = strAreaData + "onecount=" + j.ToString() + "; ";
@@ -49,7 +54,7 @@ public partial class priretra_shipping_shipping_areadd10 : System.Web.UI.Page
         int j1 = 0;
         for (int i1 = 0; i1 < data1.Rows.Count; i1++)
         {
-            strAreaData = strAreaData + "subcat1[" + i1.ToString() + "] = new Array('" + data1.Rows[i1][2].ToString().Trim() + "','" + data1.Rows[i1][1].ToString().Trim() + "','" + data1.Rows[i1][0].ToString().Trim() + "'); ";
+            strAreaData = strAreaData + "subcat1[" + i1.ToString() + "] = new Array('" + data1.Rows[i1][2].ToString().Trim() + "','" + HttpUtility.JavaScriptStringEncode(data1.Rows[i1][1].ToString().Trim()) + "','" + data1.Rows[i1][0].ToString().Trim() + "'); ";
             j1++;
         }
         strAreaData = strAreaData + "onecount1=" + j1.ToString() + ";";
@@ -61,7 +66,7 @@ public partial class priretra_shipping_shipping_areadd10 : System.Web.UI.Page
         int j2 = 0;
         for (int i2 = 0; i2 < data2.Rows.Count; i2++)
         {
-            strAreaData = strAreaData + "subcat2[" + i2.ToString() + "] = new Array('" + data2.Rows[i2][2].ToString().Trim() + "','" + data2.Rows[i2][1].ToString().Trim() + "','" + data2.Rows[i2][0].ToString().Trim() + "'); ";
+            strAreaData = strAreaData + "subcat2[" + i2.ToString() + "] = new Array('" + data2.Rows[i2][2].ToString().Trim() + "','" + HttpUtility.JavaScriptStringEncode(data2.Rows[i2][1].ToString().Trim()) + "','" + data2.Rows[i2][0].ToString().Trim() + "'); ";
             j2++;
         }
         strAreaData = strAreaData + "onecount2=" + j2.ToString() + ";</script>";
@@ -101,22 +106,22 @@ public partial class priretra_shipping_shipping_areadd10 : System.Web.UI.Page
 
     protected void Button1_Click(object sender, EventArgs e)
     {
-        if (Request.Form["Ddl_AreaFour"] != null && Request.Form["Ddl_AreaOne"] != null && Request.Form["Ddl_AreaThree"] != null && Request.Form["Ddl_AreaTwo"] != null)
+        if (Request.Form["Ddl_AreaOne"] != null)
         {
             string ciqu;
-            if (Request.Form["Ddl_AreaFour"].ToString() != "0" && Request.Form["Ddl_AreaFour"].ToString() != "")
+            if (Request.Form["Ddl_AreaFour"] != null && Request.Form["Ddl_AreaFour"].ToString() != "0" && Request.Form["Ddl_AreaFour"].ToString() != "")
             {
                 ciqu = "select * from DB_Area where areaid=" + ToId(Request.Form["Ddl_AreaFour"]) + "";
             }
             else
             {
-                if (Request.Form["Ddl_AreaThree"].ToString() != "0" && Request.Form["Ddl_AreaThree"].ToString() != "")
+                if (Request.Form["Ddl_AreaThree"] != null && Request.Form["Ddl_AreaThree"].ToString() != "0" && Request.Form["Ddl_AreaThree"].ToString() != "")
                 {
                     ciqu = "select * from DB_Area where areaid=" + ToId(Request.Form["Ddl_AreaThree"]) + "";
                 }
                 else
                 {
-                    if (Request.Form["Ddl_AreaTwo"].ToString() != "0" && Request.Form["Ddl_AreaTwo"].ToString() != "")
+                    if (Request.Form["Ddl_AreaTwo"] != null && Request.Form["Ddl_AreaTwo"].ToString() != "0" && Request.Form["Ddl_AreaTwo"].ToString() != "")
                     {
                         ciqu = "select * from DB_Area where areaid=" + ToId(Request.Form["Ddl_AreaTwo"]) + "";
                     }

@@ -39,16 +39,18 @@ public partial class priretra_shipping_shipping_add : System.Web.UI.Page
     protected void ImageButton1_Click(object sender, ImageClickEventArgs e)
     {
         string strSql;
+        decimal pay;
+        decimal.TryParse(shippingpay.Value, out pay);
         if (Request.QueryString["shippingid"] != null)
         {
-            strSql = "update DB_Shipping set shippingname='" + re.replace(shippingname.Value) + "',shippingcontent='" + re.replace(shippingcontent.Text) + "',shippingpay=" + Convert.ToDecimal(shippingpay.Value) + ",ispay=" + ispay.Checked + ",payban='" + re.replace(payban.Value) + "',author='" + re.replace(author.Value) + "' where shippingid=" + Convert.ToInt32(Request.QueryString["shippingid"]) + "";
+            strSql = "update DB_Shipping set shippingname='" + re.replace(shippingname.Value) + "',shippingcontent='" + re.replace(shippingcontent.Text) + "',shippingpay=" + pay + ",ispay=" + ispay.Checked + ",payban='" + re.replace(payban.Value) + "',author='" + re.replace(author.Value) + "' where shippingid=" + Convert.ToInt32(Request.QueryString["shippingid"]) + "";
             access.DoSql(strSql);
             Response.Write("<script language='javascript'>window.location.href='shipping.aspx';</script>");
             Response.End();
         }
         else
         {
-            strSql = "Insert into DB_Shipping (shippingname,shippingcontent,shippingpay,ispay,payban,author) values ('" + re.replace(shippingname.Value) + "','" + re.replace(shippingcontent.Text) + "'," + Convert.ToDecimal(shippingpay.Value) + "," + ispay.Checked + ",'" + re.replace(payban.Value) + "','" + re.replace(author.Value) + "')";
+            strSql = "Insert into DB_Shipping (shippingname,shippingcontent,shippingpay,ispay,payban,author) values ('" + re.replace(shippingname.Value) + "','" + re.replace(shippingcontent.Text) + "'," + pay + "," + ispay.Checked + ",'" + re.replace(payban.Value) + "','" + re.replace(author.Value) + "')";
             access.DoSql(strSql);
             Response.Write("<script language='javascript'>window.location.href='shipping.aspx';</script>");
             Response.End();

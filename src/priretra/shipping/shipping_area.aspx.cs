@@ -71,7 +71,7 @@ public partial class priretra_pay_shipping_area : System.Web.UI.Page
                 access.DoSql(strsql);
             }
         }
-        Response.Write("<script language=javascript>window.location.href='shipping_area.aspx?shippingid=" + Request.QueryString["shippingid"] + "';</script>");
+        Response.Write("<script language=javascript>window.location.href='shipping_area.aspx?shippingid=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(Request.QueryString["shippingid"])) + "';</script>");
         Response.End();
     }
 }

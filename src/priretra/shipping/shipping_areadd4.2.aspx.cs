@@ -12,6 +12,11 @@ public partial class priretra_shipping_shipping_areadd4 : System.Web.UI.Page
     protected string strAreaData;
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (Session["Adminlogin"] == null)
+        {
+            Response.Write("<script language=javascript>window.top.location.href='../login.aspx';</script>");
+            Response.End();
+        }
         ImageButton1.Attributes["onclick"] = "return CheckFrm();";
         Ddl_AreaOne.Attributes.Add("onchange", "changearea1()");
         Ddl_AreaTwo.Attributes.Add("onchange", "changearea2()");
@@ -37,7 +42,7 @@ public partial class priretra_shipping_shipping_areadd4 : System.Web.UI.Page
         int i = 0;
         for (int j = 0; j < dtTemp.Rows.Count; j++)
         {
-            strAreaData = strAreaData + "subcat[" + j.ToString() + "] = new Array('" + dtTemp.Rows[j][2].ToString().Trim() + "','" + dtTemp.Rows[j][1].ToString().Trim() + "','" + dtTemp.Rows[j][0].ToString().Trim() + "'); ";
+            strAreaData = strAreaData + "subcat[" + j.ToString() + "] = new Array('" + dtTemp.Rows[j][2].ToString().Trim() + "','" + HttpUtility.JavaScriptStringEncode(dtTemp.Rows[j][1].ToString().Trim()) + "','" + dtTemp.Rows[j][0].ToString().Trim() + "'); ";
             i += 1;
         }
         strAreaData = strAreaData + "onecount=" + i.ToString() + "; ";
@@ -49,7 +54,7 @@ public partial class priretra_shipping_shipping_areadd4 : System.Web.UI.Page
         int j1 = 0;
         for (int j = 0; j < dtTemp1.Rows.Count; j++)
         {
-            strAreaData = strAreaData + "subcat1[" + j.ToString() + "] = new Array('" + dtTemp1.Rows[j][2].ToString().Trim() + "','" + dtTemp1.Rows[j][1].ToString().Trim() + "','" + dtTemp1.Rows[j][0].ToString().Trim() + "'); ";
+            strAreaData = strAreaData + "subcat1[" + j.ToString() + "] = new Array('" + dtTemp1.Rows[j][2].ToString().Trim() + "','" + HttpUtility.JavaScriptStringEncode(dtTemp1.Rows[j][1].ToString().Trim()) + "','" + dtTemp1.Rows[j][0].ToString().Trim() + "'); ";
             j1 += 1;
         }
         strAreaData = strAreaData + "onecount1=" + j1.ToString() + ";";
@@ -60,7 +65,7 @@ public partial class priretra_shipping_shipping_areadd4 : System.Web.UI.Page
         int z2 = 0;
         for (int j = 0; j < dtTemp2.Rows.Count; j++)
         {
-            strAreaData = strAreaData + "subcat2[" + j.ToString() + "] = new Array('" + dtTemp2.Rows[j][2].ToString().Trim() + "','" + dtTemp2.Rows[j][1].ToString().Trim() + "','" + dtTemp2.Rows[j][0].ToString().Trim() + "'); ";
+            strAreaData = strAreaData + "subcat2[" + j.ToString() + "] = new Array('" + dtTemp2.Rows[j][2].ToString().Trim() + "','" + HttpUtility.JavaScriptStringEncode(dtTemp2.Rows[j][1].ToString().Trim()) + "','" + dtTemp2.Rows[j][0].ToString().Trim() + "'); ";
             z2 += 1;
         }
         strAreaData = strAreaData + "onecount2=" + z2.ToString() + ";</script>";
@@ -95,17 +100,17 @@ public partial class priretra_shipping_shipping_areadd4 : System.Web.UI.Page
     protected void Button1_Click(object sender, EventArgs e)
     {
         string strSql;
-        if (Request.Form["Ddl_AreaFour"] != null && Request.Form["Ddl_AreaOne"] != null && Request.Form["Ddl_AreaThree"] != null && Request.Form["Ddl_AreaTwo"] != null)
+        if (Request.Form["Ddl_AreaOne"] != null)
         {
-            if (Request.Form["Ddl_AreaFour"].ToString() != "0" && Request.Form["Ddl_AreaFour"].ToString() != "")
+            if (Request.Form["Ddl_AreaFour"] != null && Request.Form["Ddl_AreaFour"].ToString() != "0" && Request.Form["Ddl_AreaFour"].ToString() != "")
             {
                 strSql = "select * from DB_Area where areaid=" + SqlNumber(Request.Form["Ddl_AreaFour"].ToString()) + "";
             }
-            else if (Request.Form["Ddl_AreaThree"].ToString() != "0" && Request.Form["Ddl_AreaThree"].ToString() != "")
+            else if (Request.Form["Ddl_AreaThree"] != null && Request.Form["Ddl_AreaThree"].ToString() != "0" && Request.Form["Ddl_AreaThree"].ToString() != "")
             {
                 strSql = "select * from DB_Area where areaid=" + SqlNumber(Request.Form["Ddl_AreaThree"].ToString()) + "";
             }
-            else if (Request.Form["Ddl_AreaTwo"].ToString() != "0" && Request.Form["Ddl_AreaTwo"].ToString() != "")
+            else if (Request.Form["Ddl_AreaTwo"] != null && Request.Form["Ddl_AreaTwo"].ToString() != "0" && Request.Form["Ddl_AreaTwo"].ToString() != "")
             {
                 strSql = "select * from DB_Area where areaid=" + SqlNumber(Request.Form["Ddl_AreaTwo"].ToString()) + "";
             }
@@ -148,6 +153,7 @@ public partial class priretra_shipping_shipping_areadd4 : System.Web.UI.Page
                 }                
             }
         }
+        strTemp = strTemp.TrimEnd(',');
         if (Request.QueryString["shipareaid"] != null)
         {
             strSql = "select top 1 * from DB_Shippingarea where areaid=" + SqlNumber(Request.QueryString["shipareaid"]) + "";

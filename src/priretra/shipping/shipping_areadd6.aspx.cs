@@ -15,6 +15,11 @@ public partial class priretra_shipping_shipping_areadd9 : System.Web.UI.Page
     protected string strAreaData;
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (Session["Adminlogin"] == null)
+        {
+            Response.Write("<script language=javascript>window.top.location.href='../login.aspx';</script>");
+            Response.End();
+        }
         ImageButton1.Attributes["onclick"] = "return CheckFrm();";
         Ddl_AreaOne.Attributes.Add("onchange", "changearea1()");
         Ddl_AreaTwo.Attributes.Add("onchange", "changearea2()");
@@ -43,7 +48,7 @@ public partial class priretra_shipping_shipping_areadd9 : System.Web.UI.Page
 
         for (int n = 0; n < dt2.Rows.Count; n++)
         {
-            strAreaData = strAreaData + "subcat[" + n + "] = new Array('" + dt2.Rows[n][2].ToString().Trim() + "','" + dt2.Rows[n][1].ToString().Trim() + "','" + dt2.Rows[n][0].ToString().Trim() + "'); ";
+            strAreaData = strAreaData + "subcat[" + n + "] = new Array('" + dt2.Rows[n][2].ToString().Trim() + "','" + HttpUtility.JavaScriptStringEncode(dt2.Rows[n][1].ToString().Trim()) + "','" + dt2.Rows[n][0].ToString().Trim() + "'); ";
             count2++;
         }
         strAreaData = strAreaData + "onecount=" + count2 + "; ";
@@ -56,7 +61,7 @@ public partial class priretra_shipping_shipping_areadd9 : System.Web.UI.Page
 
         for (int n = 0; n < dt3.Rows.Count; n++)
         {
-            strAreaData = strAreaData + "subcat1[" + n + "] = new Array('" + dt3.Rows[n][2].ToString().Trim() + "','" + dt3.Rows[n][1].ToString().Trim() + "','" + dt3.Rows[n][0].ToString().Trim() + "'); ";
+            strAreaData = strAreaData + "subcat1[" + n + "] = new Array('" + dt3.Rows[n][2].ToString().Trim() + "','" + HttpUtility.JavaScriptStringEncode(dt3.Rows[n][1].ToString().Trim()) + "','" + dt3.Rows[n][0].ToString().Trim() + "'); ";
             count3++;
         }
         strAreaData = strAreaData + "onecount1=" + count3 + ";";
@@ -69,7 +74,7 @@ public partial class priretra_shipping_shipping_areadd9 : System.Web.UI.Page
 
         for (int n = 0; n < dt4.Rows.Count; n++)
         {
-            strAreaData = strAreaData + "subcat2[" + n + "] = new Array('" + dt4.Rows[n][2].ToString().Trim() + "','" + dt4.Rows[n][1].ToString().Trim() + "','" + dt4.Rows[n][0].ToString().Trim() + "'); ";
+            strAreaData = strAreaData + "subcat2[" + n + "] = new Array('" + dt4.Rows[n][2].ToString().Trim() + "','" + HttpUtility.JavaScriptStringEncode(dt4.Rows[n][1].ToString().Trim()) + "','" + dt4.Rows[n][0].ToString().Trim() + "'); ";
             count4++;
         }
         strAreaData = strAreaData + "onecount2=" + count4 + ";</script>";
@@ -96,21 +101,21 @@ public partial class priretra_shipping_shipping_areadd9 : System.Web.UI.Page
     protected void Button1_Click(object sender, EventArgs e)
     {
         string strsql="";
-        if(Request.Form["Ddl_AreaFour"]!=null&&Request.Form["Ddl_AreaOne"]!=null&&Request.Form["Ddl_AreaThree"]!=null&&Request.Form["Ddl_AreaTwo"]!=null)
+        if(Request.Form["Ddl_AreaOne"]!=null)
         {
-        if (Request.Form["Ddl_AreaFour"].ToString() != "0"&&Request.Form["Ddl_AreaFour"].ToString()!="")
+        if (Request.Form["Ddl_AreaFour"] != null && Request.Form["Ddl_AreaFour"].ToString() != "0"&&Request.Form["Ddl_AreaFour"].ToString()!="")
         {
             strsql = "select * from DB_Area where areaid=" + SqlNumber(Request.Form["Ddl_AreaFour"].ToString()) + "";
         }
         else
         {
-            if (Request.Form["Ddl_AreaThree"].ToString() != "0" && Request.Form["Ddl_AreaThree"].ToString() != "")
+            if (Request.Form["Ddl_AreaThree"] != null && Request.Form["Ddl_AreaThree"].ToString() != "0" && Request.Form["Ddl_AreaThree"].ToString() != "")
             {
                 strsql = "select * from DB_Area where areaid=" + SqlNumber(Request.Form["Ddl_AreaThree"].ToString()) + "";
             }
             else
             {
-                if (Request.Form["Ddl_AreaTwo"].ToString() != "0" && Request.Form["Ddl_AreaTwo"].ToString() != "")
+                if (Request.Form["Ddl_AreaTwo"] != null && Request.Form["Ddl_AreaTwo"].ToString() != "0" && Request.Form["Ddl_AreaTwo"].ToString() != "")
                 {
                     strsql = "select * from DB_Area where areaid=" + SqlNumber(Request.Form["Ddl_AreaTwo"].ToString()) + "";
                 }
@@ -172,7 +177,7 @@ public partial class priretra_shipping_shipping_areadd9 : System.Web.UI.Page
         {
             string str1 = "Insert into DB_Shippingarea (areaname,price1,price2,price3,area,shippingid) values ('" + re.replace(areaname.Value) + "',0," + SqlNumber(re.replace(price2.Value)) + "," + SqlNumber(re.replace(price3.Value)) + ",'" + re.replace(AreaStr.ToString()) + "'," + SqlNumber(Request.QueryString["shippingid"]) + ")";
             access.DoSql(str1);
-            Response.Write("<script language='javascript'>window.location.href='shipping_area.aspx?shippingid=" + Request.QueryString["shippingid"] + "';</script>");
+            Response.Write("<script language='javascript'>window.location.href='shipping_area.aspx?shippingid=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(Request.QueryString["shippingid"])) + "';</script>");
             Response.End();
         }
     }

@@ -12,6 +12,11 @@ public partial class priretra_shipping_shipping_areadd8 : System.Web.UI.Page
     protected string strAreaData;
     protected void Page_Load(object sender, EventArgs e)
     {
+        if (Session["Adminlogin"] == null)
+        {
+            Response.Write("<script language=javascript>window.top.location.href='../login.aspx';</script>");
+            Response.End();
+        }
         ImageButton1.Attributes["onclick"] = "return CheckFrm();";
         Ddl_AreaOne.Attributes.Add("onchange", "changearea1()");//addjs    
         Ddl_AreaTwo.Attributes.Add("onchange", "changearea2()");
@@ -36,7 +41,7 @@ public partial class priretra_shipping_shipping_areadd8 : System.Web.UI.Page
         int onecount = 0;
         for (int i = 0; i < area.Rows.Count; i++)
         {
-            this.strAreaData += "subcat[" + i + "] = new Array('" + area.Rows[i][2].ToString().Trim() + "','" + area.Rows[i][1].ToString().Trim() + "','" + area.Rows[i][0].ToString().Trim() + "'); ";
+            this.strAreaData += "subcat[" + i + "] = new Array('" + area.Rows[i][2].ToString().Trim() + "','" + HttpUtility.JavaScriptStringEncode(area.Rows[i][1].ToString().Trim()) + "','" + area.Rows[i][0].ToString().Trim() + "'); ";
             onecount += 1;
         }
         this.strAreaData = strAreaData + "onecount=" + onecount + "; ";
@@ -47,7 +52,7 @@ public partial class priretra_shipping_shipping_areadd8 : System.Web.UI.Page
         int onecount1 = 0;
         for (int i = 0; i < area1.Rows.Count; i++)
         {
-            this.strAreaData += "subcat1[" + i + "] = new Array('" + area1.Rows[i][2].ToString().Trim() + "','" + area1.Rows[i][1].ToString().Trim() + "','" + area1.Rows[i][0].ToString().Trim() + "'); ";
+            this.strAreaData += "subcat1[" + i + "] = new Array('" + area1.Rows[i][2].ToString().Trim() + "','" + HttpUtility.JavaScriptStringEncode(area1.Rows[i][1].ToString().Trim()) + "','" + area1.Rows[i][0].ToString().Trim() + "'); ";
             onecount1 += 1;
         }
         strAreaData = strAreaData + "onecount1=" + onecount1 + ";";
@@ -58,7 +63,7 @@ public partial class priretra_shipping_shipping_areadd8 : System.Web.UI.Page
         int onecount2 = 0;
         for (int i = 0; i < area2.Rows.Count; i++)
         {
-            this.strAreaData += "subcat2[" + i + "] = new Array('" + area2.Rows[i][2].ToString().Trim() + "','" + area2.Rows[i][1].ToString().Trim() + "','" + area2.Rows[i][0].ToString().Trim() + "'); ";
+            this.strAreaData += "subcat2[" + i + "] = new Array('" + area2.Rows[i][2].ToString().Trim() + "','" + HttpUtility.JavaScriptStringEncode(area2.Rows[i][1].ToString().Trim()) + "','" + area2.Rows[i][0].ToString().Trim() + "'); ";
             onecount2 += 1;
         }
         this.strAreaData = strAreaData + "onecount2=" + onecount2 + ";</script>";
@@ -83,18 +88,18 @@ public partial class priretra_shipping_shipping_areadd8 : System.Web.UI.Page
     }
     protected void Button1_Click(object sender, EventArgs e)//供添加目的地用
     {
-        if (Request.Form["Ddl_AreaFour"] != null && Request.Form["Ddl_AreaOne"] != null && Request.Form["Ddl_AreaThree"] != null && Request.Form["Ddl_AreaTwo"] != null)
+        if (Request.Form["Ddl_AreaOne"] != null)
         {
             string strSql;
-            if (Request.Form["Ddl_AreaFour"].ToString() != "0" && Request.Form["Ddl_AreaFour"].ToString() != "")
+            if (Request.Form["Ddl_AreaFour"] != null && Request.Form["Ddl_AreaFour"].ToString() != "0" && Request.Form["Ddl_AreaFour"].ToString() != "")
             {
                 strSql = "select * from DB_Area where areaid=" + Convert.ToInt32(Request.Form["Ddl_AreaFour"]) + "";
             }
-            else if (Request.Form["Ddl_AreaThree"].ToString() != "0" && Request.Form["Ddl_AreaThree"].ToString() != "")
+            else if (Request.Form["Ddl_AreaThree"] != null && Request.Form["Ddl_AreaThree"].ToString() != "0" && Request.Form["Ddl_AreaThree"].ToString() != "")
             {
                 strSql = "select * from DB_Area where areaid=" + Convert.ToInt32(Request.Form["Ddl_AreaThree"]) + "";
             }
-            else if (Request.Form["Ddl_AreaTwo"].ToString() != "0" && Request.Form["Ddl_AreaTwo"].ToString() != "")
+            else if (Request.Form["Ddl_AreaTwo"] != null && Request.Form["Ddl_AreaTwo"].ToString() != "0" && Request.Form["Ddl_AreaTwo"].ToString() != "")
             {
                 strSql = "select * from DB_Area where areaid=" + Convert.ToInt32(Request.Form["Ddl_AreaTwo"]) + "";
             }
@@ -135,6 +140,10 @@ public partial class priretra_shipping_shipping_areadd8 : System.Web.UI.Page
             }
         }
         string strSql;
+        decimal p1, p2, p3;
+        decimal.TryParse(price1.Value, out p1);
+        decimal.TryParse(price2.Value, out p2);
+        decimal.TryParse(price3.Value, out p3);
         if (Request.QueryString["shipareaid"] != null)
         {
             strSql = "select top 1 * from DB_Shippingarea where areaid=" + Convert.ToInt32(Request.QueryString["shipareaid"]) + "";
@@ -142,7 +151,7 @@ public partial class priretra_shipping_shipping_areadd8 : System.Web.UI.Page
             ds = access.GreatDs(strSql).Tables[0];
             string shippingid = ds.Rows[0]["shippingid"].ToString();
 
-            strSql = "update DB_Shippingarea set areaname='" + re.replace(areaname.Value) + "',price1=" + Convert.ToDecimal(price1.Value) + ",price2=" + Convert.ToDecimal(price2.Value) + ",price3=" + Convert.ToDecimal(price3.Value) + ",area='" + re.replace(area.ToString()) + "' where areaid=" + Convert.ToInt32(Request.QueryString["shipareaid"]) + "";
+            strSql = "update DB_Shippingarea set areaname='" + re.replace(areaname.Value) + "',price1=" + p1 + ",price2=" + p2 + ",price3=" + p3 + ",area='" + re.replace(area.ToString()) + "' where areaid=" + Convert.ToInt32(Request.QueryString["shipareaid"]) + "";
             access.DoSql(strSql);
             Response.Write("<script language='javascript'>window.location.href='shipping_area.aspx?shippingid=" + shippingid + "';</script>");
 
@@ -150,7 +159,7 @@ public partial class priretra_shipping_shipping_areadd8 : System.Web.UI.Page
         }
         else
         {
-            strSql = "Insert into DB_Shippingarea (areaname,price1,price2,price3,area,shippingid) values ('" + re.replace(areaname.Value) + "'," + Convert.ToDecimal(price1.Value) + "," + Convert.ToDecimal(price2.Value) + "," + Convert.ToDecimal(price3.Value) + ",'" + re.replace(area.ToString()) + "'," + Convert.ToInt32(Request.QueryString["shippingid"]) + ")";
+            strSql = "Insert into DB_Shippingarea (areaname,price1,price2,price3,area,shippingid) values ('" + re.replace(areaname.Value) + "'," + p1 + "," + p2 + "," + p3 + ",'" + re.replace(area.ToString()) + "'," + Convert.ToInt32(Request.QueryString["shippingid"]) + ")";
             access.DoSql(strSql);
             Response.Write("<script language='javascript'>window.location.href='shipping_area.aspx?shippingid=" + Request.QueryString["shippingid"] + "';</script>");
             Response.End();
