@@ -1,10 +1,5 @@
-public partial class priretra_shipping_shipping_areadd6
+public partial class priretra_shipping_shipping_areadd4
 {
-    /// <summary>
-    /// Head1 控件。
-    /// </summary>
-    protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
-
     /// <summary>
     /// areaname 控件。
     /// </summary>
@@ -24,6 +19,11 @@ public partial class priretra_shipping_shipping_areadd6
     /// price3 控件。
     /// </summary>
     protected global::System.Web.UI.HtmlControls.HtmlInputText price3;
+
+    /// <summary>
+    /// price4 控件。
+    /// </summary>
+    protected global::System.Web.UI.HtmlControls.HtmlInputText price4;
 
     /// <summary>
     /// area 控件。
@@ -46,22 +46,7 @@ public partial class priretra_shipping_shipping_areadd6
     protected global::System.Web.UI.WebControls.ListBox Ddl_AreaThree;
 
     /// <summary>
-    /// Ddl_AreaFour 控件。
-    /// </summary>
-    protected global::System.Web.UI.WebControls.ListBox Ddl_AreaFour;
-
-    /// <summary>
-    /// Button1 控件。
-    /// </summary>
-    protected global::System.Web.UI.WebControls.Button Button1;
-
-    /// <summary>
     /// ImageButton1 控件。
     /// </summary>
     protected global::System.Web.UI.WebControls.ImageButton ImageButton1;
-
-    /// <summary>
-    /// form1 控件。
-    /// </summary>
-    protected global::System.Web.UI.HtmlControls.HtmlForm form1;
 }

@@ -9,7 +9,7 @@ using System.Globalization;
 using System.Web.SessionState;
 using System.Data;
 
-public partial class priretra_shipping_shipping_areadd9 : System.Web.UI.Page
+public partial class priretra_shipping_shipping_areadd6 : System.Web.UI.Page
 {
 
     protected string strAreaData;
@@ -86,6 +86,7 @@ public partial class priretra_shipping_shipping_areadd9 : System.Web.UI.Page
         DataTable dt1 = new DataTable();
         dt1 = access.GreatDs(str1).Tables[0];
         areaname.Value = dt1.Rows[0]["areaname"].ToString();
+        price1.Value = dt1.Rows[0]["price1"].ToString();
         price2.Value = dt1.Rows[0]["price2"].ToString();
         price3.Value = dt1.Rows[0]["price3"].ToString();
         string str2 = dt1.Rows[0]["area"].ToString();
@@ -168,14 +169,14 @@ public partial class priretra_shipping_shipping_areadd9 : System.Web.UI.Page
             DataTable dt1 = new DataTable();
             dt1 = access.GreatDs(str1).Tables[0];
             string sql1 = dt1.Rows[0]["shippingid"].ToString();
-            str1 = "update DB_Shippingarea set areaname='" + re.replace(areaname.Value) + "',price2=" + SqlNumber(re.replace(price2.Value)) + ",price3=" + SqlNumber(re.replace(price3.Value)) + ",area='" + re.replace(AreaStr.ToString()) + "' where areaid=" + SqlNumber(Request.QueryString["shipareaid"]) + "";
+            str1 = "update DB_Shippingarea set areaname='" + re.replace(areaname.Value) + "',price1=" + SqlNumber(re.replace(price1.Value)) + ",price2=" + SqlNumber(re.replace(price2.Value)) + ",price3=" + SqlNumber(re.replace(price3.Value)) + ",area='" + re.replace(AreaStr.ToString()) + "' where areaid=" + SqlNumber(Request.QueryString["shipareaid"]) + "";
             access.DoSql(str1);
             Response.Write("<script language='javascript'>window.location.href='shipping_area.aspx?shippingid=" + sql1 + "';</script>");
             Response.End();
         }
         else
         {
-            string str1 = "Insert into DB_Shippingarea (areaname,price1,price2,price3,area,shippingid) values ('" + re.replace(areaname.Value) + "',0," + SqlNumber(re.replace(price2.Value)) + "," + SqlNumber(re.replace(price3.Value)) + ",'" + re.replace(AreaStr.ToString()) + "'," + SqlNumber(Request.QueryString["shippingid"]) + ")";
+            string str1 = "Insert into DB_Shippingarea (areaname,price1,price2,price3,area,shippingid) values ('" + re.replace(areaname.Value) + "'," + SqlNumber(re.replace(price1.Value)) + "," + SqlNumber(re.replace(price2.Value)) + "," + SqlNumber(re.replace(price3.Value)) + ",'" + re.replace(AreaStr.ToString()) + "'," + SqlNumber(Request.QueryString["shippingid"]) + ")";
             access.DoSql(str1);
             Response.Write("<script language='javascript'>window.location.href='shipping_area.aspx?shippingid=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(Request.QueryString["shippingid"])) + "';</script>");
             Response.End();

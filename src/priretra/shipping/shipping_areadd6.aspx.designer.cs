@@ -1,4 +1,4 @@
-public partial class priretra_shipping_shipping_areadd9
+public partial class priretra_shipping_shipping_areadd6
 {
     /// <summary>
     /// Head1 控件。
@@ -9,6 +9,11 @@ public partial class priretra_shipping_shipping_areadd9
     /// areaname 控件。
     /// </summary>
     protected global::System.Web.UI.HtmlControls.HtmlInputText areaname;
+
+    /// <summary>
+    /// price1 控件。
+    /// </summary>
+    protected global::System.Web.UI.HtmlControls.HtmlInputText price1;
 
     /// <summary>
     /// price2 控件。

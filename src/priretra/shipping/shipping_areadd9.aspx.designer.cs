@@ -1,14 +1,14 @@
-public partial class priretra_shipping_shipping_areadd4
+public partial class priretra_shipping_shipping_areadd9
 {
+    /// <summary>
+    /// Head1 控件。
+    /// </summary>
+    protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+
     /// <summary>
     /// areaname 控件。
     /// </summary>
     protected global::System.Web.UI.HtmlControls.HtmlInputText areaname;
-
-    /// <summary>
-    /// price1 控件。
-    /// </summary>
-    protected global::System.Web.UI.HtmlControls.HtmlInputText price1;
 
     /// <summary>
     /// price2 控件。
@@ -19,11 +19,6 @@ public partial class priretra_shipping_shipping_areadd4
     /// price3 控件。
     /// </summary>
     protected global::System.Web.UI.HtmlControls.HtmlInputText price3;
-
-    /// <summary>
-    /// price4 控件。
-    /// </summary>
-    protected global::System.Web.UI.HtmlControls.HtmlInputText price4;
 
     /// <summary>
     /// area 控件。
@@ -46,7 +41,22 @@ public partial class priretra_shipping_shipping_areadd4
     protected global::System.Web.UI.WebControls.ListBox Ddl_AreaThree;
 
     /// <summary>
+    /// Ddl_AreaFour 控件。
+    /// </summary>
+    protected global::System.Web.UI.WebControls.ListBox Ddl_AreaFour;
+
+    /// <summary>
+    /// Button1 控件。
+    /// </summary>
+    protected global::System.Web.UI.WebControls.Button Button1;
+
+    /// <summary>
     /// ImageButton1 控件。
     /// </summary>
     protected global::System.Web.UI.WebControls.ImageButton ImageButton1;
+
+    /// <summary>
+    /// form1 控件。
+    /// </summary>
+    protected global::System.Web.UI.HtmlControls.HtmlForm form1;
 }

@@ -1,4 +1,4 @@
-public partial class priretra_shipping_shipping_areadd1
+public partial class priretra_shipping_shipping_areadd11
 {
     /// <summary>
     /// areaname 控件。
@@ -19,6 +19,16 @@ public partial class priretra_shipping_shipping_areadd1
     /// price3 控件。
     /// </summary>
     protected global::System.Web.UI.HtmlControls.HtmlInputText price3;
+
+    /// <summary>
+    /// price4 控件。
+    /// </summary>
+    protected global::System.Web.UI.HtmlControls.HtmlInputText price4;
+
+    /// <summary>
+    /// price5 控件。
+    /// </summary>
+    protected global::System.Web.UI.HtmlControls.HtmlInputText price5;
 
     /// <summary>
     /// area 控件。
