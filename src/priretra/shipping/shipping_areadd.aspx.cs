@@ -62,13 +62,13 @@ public partial class priretra_shipping_shipping_areadd : System.Web.UI.Page
         string strAreaTemp2 = "select * from DB_Area where parentid<>0 and typeid=4";
         DataTable dtTemp2 = new DataTable();
         dtTemp2 = access.GreatDs(strAreaTemp2).Tables[0];
-        int z2 = 0;
+        int j2 = 0;
         for (int j = 0; j < dtTemp2.Rows.Count; j++)
         {
             strAreaData = strAreaData + "subcat2[" + j.ToString() + "] = new Array('" + dtTemp2.Rows[j][2].ToString().Trim() + "','" + HttpUtility.JavaScriptStringEncode(dtTemp2.Rows[j][1].ToString().Trim()) + "','" + dtTemp2.Rows[j][0].ToString().Trim() + "'); ";
-            z2 += 1;
+            j2 += 1;
         }
-        strAreaData = strAreaData + "onecount2=" + z2.ToString() + ";</script>";
+        strAreaData = strAreaData + "onecount2=" + j2.ToString() + ";</script>";
     }
     private static string SqlNumber(string value)
     {

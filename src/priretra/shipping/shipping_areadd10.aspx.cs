@@ -95,8 +95,8 @@ public partial class priretra_shipping_shipping_areadd10 : System.Web.UI.Page
         price1.Value = dt.Rows[0]["price1"].ToString();
         price2.Value = dt.Rows[0]["price2"].ToString();
         price3.Value = dt.Rows[0]["price3"].ToString();
-        string ps = dt.Rows[0]["area"].ToString();
-        string[] area1 = ps.Split(',');
+        string strArea = dt.Rows[0]["area"].ToString();
+        string[] area1 = strArea.Split(',');
         for (int a = 0; a <= area1.Length - 1; a++)
         {
             area.Items.Add(area1[a]);
@@ -108,32 +108,32 @@ public partial class priretra_shipping_shipping_areadd10 : System.Web.UI.Page
     {
         if (Request.Form["Ddl_AreaOne"] != null)
         {
-            string ciqu;
+            string sql;
             if (Request.Form["Ddl_AreaFour"] != null && Request.Form["Ddl_AreaFour"].ToString() != "0" && Request.Form["Ddl_AreaFour"].ToString() != "")
             {
-                ciqu = "select * from DB_Area where areaid=" + ToId(Request.Form["Ddl_AreaFour"]) + "";
+                sql = "select * from DB_Area where areaid=" + ToId(Request.Form["Ddl_AreaFour"]) + "";
             }
             else
             {
                 if (Request.Form["Ddl_AreaThree"] != null && Request.Form["Ddl_AreaThree"].ToString() != "0" && Request.Form["Ddl_AreaThree"].ToString() != "")
                 {
-                    ciqu = "select * from DB_Area where areaid=" + ToId(Request.Form["Ddl_AreaThree"]) + "";
+                    sql = "select * from DB_Area where areaid=" + ToId(Request.Form["Ddl_AreaThree"]) + "";
                 }
                 else
                 {
                     if (Request.Form["Ddl_AreaTwo"] != null && Request.Form["Ddl_AreaTwo"].ToString() != "0" && Request.Form["Ddl_AreaTwo"].ToString() != "")
                     {
-                        ciqu = "select * from DB_Area where areaid=" + ToId(Request.Form["Ddl_AreaTwo"]) + "";
+                        sql = "select * from DB_Area where areaid=" + ToId(Request.Form["Ddl_AreaTwo"]) + "";
                     }
                     else
                     {
-                        ciqu = "select * from DB_Area where areaid=" + ToId(Request.Form["Ddl_AreaOne"]) + "";
+                        sql = "select * from DB_Area where areaid=" + ToId(Request.Form["Ddl_AreaOne"]) + "";
                     }
                 }
             }
 
             DataTable dt = new DataTable();
-            dt = access.GreatDs(ciqu).Tables[0];
+            dt = access.GreatDs(sql).Tables[0];
             if (dt.Rows.Count > 0)
             {
                 area.Items.Add(dt.Rows[0]["area"].ToString());
@@ -141,9 +141,9 @@ public partial class priretra_shipping_shipping_areadd10 : System.Web.UI.Page
         }
         if (Request.Form["Ddl_AreaOne"] != null)
         {
-            string winni = "select * from DB_Area where parentid=" + ToId(Request.Form["Ddl_AreaOne"]) + " and typeid=2";
-            DataSet dr = access.GreatDs(winni);
-            Ddl_AreaTwo.DataSource = dr;
+            string sql = "select * from DB_Area where parentid=" + ToId(Request.Form["Ddl_AreaOne"]) + " and typeid=2";
+            DataSet ds = access.GreatDs(sql);
+            Ddl_AreaTwo.DataSource = ds;
             Ddl_AreaTwo.DataTextField = "area";
             Ddl_AreaTwo.DataValueField = "areaid";
             Ddl_AreaTwo.DataBind();
@@ -152,38 +152,38 @@ public partial class priretra_shipping_shipping_areadd10 : System.Web.UI.Page
 
     protected void ImageButton1_Click(object sender, ImageClickEventArgs e)
     {
-        string are = "";
+        string strArea = "";
         for (int ii = 0; ii < area.Items.Count; ii++)
         {
             if (area.Items[ii].Selected == true)
             {
                 if (ii == area.Items.Count - 1)
                 {
-                    are = are + area.Items[ii].Text + "";
+                    strArea = strArea + area.Items[ii].Text + "";
                 }
                 else
                 {
-                    are = are + area.Items[ii].Text + ",";
+                    strArea = strArea + area.Items[ii].Text + ",";
                 }
             }
         }
-        are = are.TrimEnd(',');
+        strArea = strArea.TrimEnd(',');
 
         if (Request.QueryString["shipareaid"] != null)
         {
             string sql = "select top 1 * from DB_Shippingarea where areaid=" + ToId(Request.QueryString["shipareaid"]) + "";
             DataTable dt = new DataTable();
             dt = access.GreatDs(sql).Tables[0];
-            string sp = dt.Rows[0]["shippingid"].ToString();
+            string shippingid = dt.Rows[0]["shippingid"].ToString();
 
-            sql = "update DB_Shippingarea set areaname='" + re.replace(areaname.Value) + "',price1=" + ToNumber(price1.Value) + ",price2=" + ToNumber(price2.Value) + ",price3=" + ToNumber(price3.Value) + ",area='" + re.replace(are.ToString()) + "' where areaid=" + ToId(Request.QueryString["shipareaid"]) + "";
+            sql = "update DB_Shippingarea set areaname='" + re.replace(areaname.Value) + "',price1=" + ToNumber(price1.Value) + ",price2=" + ToNumber(price2.Value) + ",price3=" + ToNumber(price3.Value) + ",area='" + re.replace(strArea.ToString()) + "' where areaid=" + ToId(Request.QueryString["shipareaid"]) + "";
             access.DoSql(sql);
-            Response.Write("<script language='javascript'>window.location.href='shipping_area.aspx?shippingid=" + sp + "';</script>");
+            Response.Write("<script language='javascript'>window.location.href='shipping_area.aspx?shippingid=" + shippingid + "';</script>");
             Response.End();
         }
         else
         {
-            string sql = "Insert into DB_Shippingarea (areaname,price1,price2,price3,area,shippingid) values ('" + re.replace(areaname.Value) + "'," + ToNumber(price1.Value) + "," + ToNumber(price2.Value) + "," + ToNumber(price3.Value) + ",'" + re.replace(are.ToString()) + "'," + ToId(Request.QueryString["shippingid"]) + ")";
+            string sql = "Insert into DB_Shippingarea (areaname,price1,price2,price3,area,shippingid) values ('" + re.replace(areaname.Value) + "'," + ToNumber(price1.Value) + "," + ToNumber(price2.Value) + "," + ToNumber(price3.Value) + ",'" + re.replace(strArea.ToString()) + "'," + ToId(Request.QueryString["shippingid"]) + ")";
             access.DoSql(sql);
             Response.Write("<script language='javascript'>window.location.href='shipping_area.aspx?shippingid=" + ToId(Request.QueryString["shippingid"]) + "';</script>");
             Response.End();

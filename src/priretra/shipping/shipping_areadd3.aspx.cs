@@ -106,10 +106,10 @@ public partial class priretra_shipping_shipping_areadd3 : System.Web.UI.Page
         price2.Value = dt.Rows[0]["price2"].ToString();
         price3.Value = dt.Rows[0]["price3"].ToString();
         string areacheck = Convert.ToString(dt.Rows[0]["area"]);
-        string[] cc = areacheck.Split(',');
-        for (int i = 0; i <= cc.Length - 1; i++)
+        string[] areas = areacheck.Split(',');
+        for (int i = 0; i <= areas.Length - 1; i++)
         {
-            area.Items.Add(cc[i]);
+            area.Items.Add(areas[i]);
             area.Items[i].Selected = true;
         }
     }
@@ -117,28 +117,28 @@ public partial class priretra_shipping_shipping_areadd3 : System.Web.UI.Page
     {
         if (Request.Form["Ddl_AreaOne"] != null)
         {
-            string madd;
+            string sql;
             if (Request.Form["Ddl_AreaFour"] != null && Request.Form["Ddl_AreaFour"].ToString() != "0" && Request.Form["Ddl_AreaFour"].ToString() != "")
             {
-                madd = "select * from DB_Area where areaid=" + SqlId(Request.Form["Ddl_AreaFour"].ToString()) + "";
+                sql = "select * from DB_Area where areaid=" + SqlId(Request.Form["Ddl_AreaFour"].ToString()) + "";
             }
             else if (Request.Form["Ddl_AreaThree"] != null && Request.Form["Ddl_AreaThree"].ToString() != "0" && Request.Form["Ddl_AreaThree"].ToString() != "")
             {
-                madd = "select * from DB_Area where areaid=" + SqlId(Request.Form["Ddl_AreaThree"].ToString()) + "";
+                sql = "select * from DB_Area where areaid=" + SqlId(Request.Form["Ddl_AreaThree"].ToString()) + "";
             }
             else if (Request.Form["Ddl_AreaTwo"] != null && Request.Form["Ddl_AreaTwo"].ToString() != "0" && Request.Form["Ddl_AreaTwo"].ToString() != "")
             {
-                madd = "select * from DB_Area where areaid=" + SqlId(Request.Form["Ddl_AreaTwo"].ToString()) + "";
+                sql = "select * from DB_Area where areaid=" + SqlId(Request.Form["Ddl_AreaTwo"].ToString()) + "";
             }
             else
             {
-                madd = "select * from DB_Area where areaid=" + SqlId(Request.Form["Ddl_AreaOne"].ToString()) + "";
+                sql = "select * from DB_Area where areaid=" + SqlId(Request.Form["Ddl_AreaOne"].ToString()) + "";
             }
-            DataTable dm = new DataTable();
-            dm = access.GreatDs(madd).Tables[0];
-            if (dm.Rows.Count > 0)
+            DataTable dt = new DataTable();
+            dt = access.GreatDs(sql).Tables[0];
+            if (dt.Rows.Count > 0)
             {
-                area.Items.Add(dm.Rows[0]["area"].ToString());
+                area.Items.Add(dt.Rows[0]["area"].ToString());
             }
         }
         if (Request.Form["Ddl_AreaOne"] != null)
@@ -156,7 +156,7 @@ public partial class priretra_shipping_shipping_areadd3 : System.Web.UI.Page
     }
     protected void ImageButton1_Click(object sender, ImageClickEventArgs e)
     {
-        string areap = "";
+        string strArea = "";
         for (int i = 0; i < area.Items.Count; i++)
         {
             if (area.Items[i].Selected)
@@ -164,29 +164,29 @@ public partial class priretra_shipping_shipping_areadd3 : System.Web.UI.Page
                 if (i == area.Items.Count - 1)
                 {
 
-                    areap += area.Items[i].Text + "";
+                    strArea += area.Items[i].Text + "";
                 }
                 else
                 {
-                    areap += (area.Items[i].Text + ",");
+                    strArea += (area.Items[i].Text + ",");
                 }
             }
         }
-        areap = areap.TrimEnd(',');
+        strArea = strArea.TrimEnd(',');
         if(Request.QueryString["shipareaid"]!=null)
         {
             string sql="select top 1 * from DB_Shippingarea where areaid="+SqlId(Request.QueryString["shipareaid"])+"";
             DataTable dt=new DataTable();
             dt=access.GreatDs(sql).Tables[0];
             string shippingid=dt.Rows[0]["shippingid"].ToString();
-            sql = "update DB_Shippingarea set areaname='" + re.replace(areaname.Value) + "'" + ",price1=" + SqlNumber(price1.Value) + ",price2=" + SqlNumber(price2.Value) + ",price3=" + SqlNumber(price3.Value) + ",area='" + re.replace(areap.ToString()) + "' where areaid="+SqlId(Request.QueryString["shipareaid"])+"";
+            sql = "update DB_Shippingarea set areaname='" + re.replace(areaname.Value) + "'" + ",price1=" + SqlNumber(price1.Value) + ",price2=" + SqlNumber(price2.Value) + ",price3=" + SqlNumber(price3.Value) + ",area='" + re.replace(strArea.ToString()) + "' where areaid="+SqlId(Request.QueryString["shipareaid"])+"";
             access.DoSql(sql);
             Response.Write("<script language='javascript'>window.location.href='shipping_area.aspx?shippingid=" + shippingid + "';</script>");
             Response.End();
         }
         else
         {
-            string sql = "Insert into DB_Shippingarea (areaname,price1,price2,price3,area,shippingid) values ('" + re.replace(areaname.Value) + "'," + SqlNumber(price1.Value) + "," + SqlNumber(price2.Value) + "," + SqlNumber(price3.Value) + ",'" + re.replace(areap.ToString()) + "'," + SqlId(Request.QueryString["shippingid"]) + ")";
+            string sql = "Insert into DB_Shippingarea (areaname,price1,price2,price3,area,shippingid) values ('" + re.replace(areaname.Value) + "'," + SqlNumber(price1.Value) + "," + SqlNumber(price2.Value) + "," + SqlNumber(price3.Value) + ",'" + re.replace(strArea.ToString()) + "'," + SqlId(Request.QueryString["shippingid"]) + ")";
             access.DoSql(sql);
             Response.Write("<script language='javascript'>window.location.href='shipping_area.aspx?shippingid=" + HttpUtility.JavaScriptStringEncode(HttpUtility.UrlEncode(Request.QueryString["shippingid"])) + "';</script>");
             Response.End();
