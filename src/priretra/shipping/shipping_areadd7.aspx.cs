@@ -18,7 +18,7 @@ public partial class priretra_shipping_shipping_areadd7 : System.Web.UI.Page
             Response.End();
         }
         ImageButton1.Attributes["onclick"] = "return CheckFrm();";
-        Ddl_AreaOne.Attributes.Add("onchange", "changearea1()");//addjs    
+        Ddl_AreaOne.Attributes.Add("onchange", "changearea1()");
         Ddl_AreaTwo.Attributes.Add("onchange", "changearea2()");
         Ddl_AreaThree.Attributes.Add("onchange", "changearea3()");
         if (!IsPostBack)
@@ -36,34 +36,34 @@ public partial class priretra_shipping_shipping_areadd7 : System.Web.UI.Page
         }
         this.strAreaData = "<script language = 'JavaScript' type='text/javascript'>var onecount; onecount=0; subcat = new Array(); ";
         string areastr = "select * from DB_Area where parentid<>0 and typeid=2";
-        DataTable area = new DataTable();
-        area = access.GreatDs(areastr).Tables[0];
+        DataTable dtArea = new DataTable();
+        dtArea = access.GreatDs(areastr).Tables[0];
         int onecount = 0;
-        for (int i = 0; i < area.Rows.Count; i++)
+        for (int i = 0; i < dtArea.Rows.Count; i++)
         {
-            this.strAreaData += "subcat[" + i + "] = new Array('" + area.Rows[i][2].ToString().Trim() + "','" + HttpUtility.JavaScriptStringEncode(area.Rows[i][1].ToString().Trim()) + "','" + area.Rows[i][0].ToString().Trim() + "'); ";
+            this.strAreaData += "subcat[" + i + "] = new Array('" + dtArea.Rows[i][2].ToString().Trim() + "','" + HttpUtility.JavaScriptStringEncode(dtArea.Rows[i][1].ToString().Trim()) + "','" + dtArea.Rows[i][0].ToString().Trim() + "'); ";
             onecount += 1;
         }
         this.strAreaData = strAreaData + "onecount=" + onecount + "; ";
         this.strAreaData += "var onecount1; onecount1=0; subcat1 = new Array(); ";
         string areastr1 = "select * from DB_Area where parentid<>0 and typeid=3";
-        DataTable area1 = new DataTable();
-        area1 = access.GreatDs(areastr1).Tables[0];
+        DataTable dtArea1 = new DataTable();
+        dtArea1 = access.GreatDs(areastr1).Tables[0];
         int onecount1 = 0;
-        for (int i = 0; i < area1.Rows.Count; i++)
+        for (int i = 0; i < dtArea1.Rows.Count; i++)
         {
-            this.strAreaData += "subcat1[" + i + "] = new Array('" + area1.Rows[i][2].ToString().Trim() + "','" + HttpUtility.JavaScriptStringEncode(area1.Rows[i][1].ToString().Trim()) + "','" + area1.Rows[i][0].ToString().Trim() + "'); ";
+            this.strAreaData += "subcat1[" + i + "] = new Array('" + dtArea1.Rows[i][2].ToString().Trim() + "','" + HttpUtility.JavaScriptStringEncode(dtArea1.Rows[i][1].ToString().Trim()) + "','" + dtArea1.Rows[i][0].ToString().Trim() + "'); ";
             onecount1 += 1;
         }
         strAreaData = strAreaData + "onecount1=" + onecount1 + ";";
         this.strAreaData += "var onecount2; onecount2=0; subcat2 = new Array(); ";
         string areastr2 = "select * from DB_Area where parentid<>0 and typeid=4";
-        DataTable area2 = new DataTable();
-        area2 = access.GreatDs(areastr2).Tables[0];
+        DataTable dtArea2 = new DataTable();
+        dtArea2 = access.GreatDs(areastr2).Tables[0];
         int onecount2 = 0;
-        for (int i = 0; i < area2.Rows.Count; i++)
+        for (int i = 0; i < dtArea2.Rows.Count; i++)
         {
-            this.strAreaData += "subcat2[" + i + "] = new Array('" + area2.Rows[i][2].ToString().Trim() + "','" + HttpUtility.JavaScriptStringEncode(area2.Rows[i][1].ToString().Trim()) + "','" + area2.Rows[i][0].ToString().Trim() + "'); ";
+            this.strAreaData += "subcat2[" + i + "] = new Array('" + dtArea2.Rows[i][2].ToString().Trim() + "','" + HttpUtility.JavaScriptStringEncode(dtArea2.Rows[i][1].ToString().Trim()) + "','" + dtArea2.Rows[i][0].ToString().Trim() + "'); ";
             onecount2 += 1;
         }
         this.strAreaData = strAreaData + "onecount2=" + onecount2 + ";</script>";

@@ -88,11 +88,11 @@ public partial class priretra_shipping_shipping_areadd9 : System.Web.UI.Page
         areaname.Value = dt1.Rows[0]["areaname"].ToString();
         price2.Value = dt1.Rows[0]["price2"].ToString();
         price3.Value = dt1.Rows[0]["price3"].ToString();
-        string str2 = dt1.Rows[0]["area"].ToString();
-        string[] str3 = str2.Split(new char[] { ',' });
-        for (int i = 0; i <= str3.Length - 1; i++)
+        string strArea = dt1.Rows[0]["area"].ToString();
+        string[] areas = strArea.Split(',');
+        for (int i = 0; i <= areas.Length - 1; i++)
         {
-            area.Items.Add(str3[i]);
+            area.Items.Add(areas[i]);
             area.Items[i].Selected = true;
             
         }
@@ -167,10 +167,10 @@ public partial class priretra_shipping_shipping_areadd9 : System.Web.UI.Page
             string str1 = "select top 1 * from DB_Shippingarea where areaid=" + SqlNumber(Request.QueryString["shipareaid"]) + "";
             DataTable dt1 = new DataTable();
             dt1 = access.GreatDs(str1).Tables[0];
-            string sql1 = dt1.Rows[0]["shippingid"].ToString();
+            string shippingid = dt1.Rows[0]["shippingid"].ToString();
             str1 = "update DB_Shippingarea set areaname='" + re.replace(areaname.Value) + "',price2=" + SqlNumber(re.replace(price2.Value)) + ",price3=" + SqlNumber(re.replace(price3.Value)) + ",area='" + re.replace(AreaStr.ToString()) + "' where areaid=" + SqlNumber(Request.QueryString["shipareaid"]) + "";
             access.DoSql(str1);
-            Response.Write("<script language='javascript'>window.location.href='shipping_area.aspx?shippingid=" + sql1 + "';</script>");
+            Response.Write("<script language='javascript'>window.location.href='shipping_area.aspx?shippingid=" + shippingid + "';</script>");
             Response.End();
         }
         else
